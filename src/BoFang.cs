@@ -97,9 +97,9 @@ public class BoFang : MonoBehaviour
 				ShiPinURL.imgurl=xq.imgurl;
 		Dictionary<string, string> post_arg = new Dictionary<string, string> ();
 				AndroidJavaClass Tools = new AndroidJavaClass ("com.galrinex.vr.tools.UnityTools");
-				package = Tools.CallStatic<string> ("getDeviceID");
+				package = Tools.CallStatic<string> ("getPackagename");
 				app_version = Tools.CallStatic<string> ("getAppversion");
-				device = Tools.CallStatic<string> ("getPackagename");
+				device = Tools.CallStatic<string> ("getDeviceID");
 				getToken = Tools.CallStatic<string> ("getToken");
 				post_arg.Add ("token", getToken);
 

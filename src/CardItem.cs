@@ -16,9 +16,9 @@ public class CardItem : MonoBehaviour
     {
         if (null != frontCard)
         {
-            // Loads the front texture from Resources by the card's image name on every enable, so
-            // card must already be set.
-            frontCard.material.mainTexture = Resources.Load("/NBA" + card.image) as Texture2D;
+            // Loads the front texture from Resources' NBA folder by the card's image name on every
+            // enable, so card must already be set.
+            frontCard.material.mainTexture = Resources.Load("NBA/" + card.image) as Texture2D;
         }
     }
 

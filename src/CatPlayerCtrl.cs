@@ -3,12 +3,13 @@ using ClockStone;
 using UnityEngine.UI;
 
 /// <summary>
-/// Each frame, a position at or past jumpNode[1] is sent back to jumpNode[0]. The buttons seek to
-/// the start of later sections.
+/// The menu part [jumpNode[0], jumpNode[1]) loops. The buttons seek to the start of a later
+/// section, which plays to the next node and then returns to jumpNode[0].
 /// </summary>
 public class CatPlayerCtrl : MonoBehaviour {
 	public int[] jumpNode;
 	int timer;
+	int section;//所选段落，0为菜单
 	// Use this for initialization
 	void Start () 
 	{
@@ -20,45 +21,35 @@ public class CatPlayerCtrl : MonoBehaviour {
 	void Update () 
 	{
 		timer = PlayerControl.instance.getSeekPosition ();
-		if (timer >= jumpNode [1] && timer < jumpNode [2]) 
+		// Past the menu part, only the chosen section plays; any other position returns to the menu.
+		if (timer >= jumpNode [1] && (timer < jumpNode [section] || timer >= jumpNode [section + 1])) 
 		{
-			PlayerControl.instance.m_SeekTo(jumpNode[0]);
-		}
-		else if(timer >= jumpNode [2] && timer < jumpNode [3])
-		{
-			PlayerControl.instance.m_SeekTo(jumpNode[0]);
-		}
-		else if(timer >= jumpNode [3] && timer < jumpNode [4])
-		{
-			PlayerControl.instance.m_SeekTo(jumpNode[0]);
-		}
-		else if(timer>=jumpNode[4] && timer<jumpNode[5])
-		{
-			PlayerControl.instance.m_SeekTo(jumpNode[0]);
-		}
-		else if(timer>=jumpNode[5])
-		{
+			section = 0;
 			PlayerControl.instance.m_SeekTo(jumpNode[0]);
 		}
 	}
 
 	public void OnClickWithPen()
 	{
+		section = 1;
 		PlayerControl.instance.m_SeekTo(jumpNode[1]);
 	}
 
 	public void OnClickWithCar()
 	{
+		section = 2;
 		PlayerControl.instance.m_SeekTo(jumpNode[2]);
 	}
 
 	public void OnClickWithTools()
 	{
+		section = 3;
 		PlayerControl.instance.m_SeekTo(jumpNode[3]);
 	}
 
 	public void OnClickWithDogs()
 	{
+		section = 4;
 		PlayerControl.instance.m_SeekTo(jumpNode[4]);
 	}
 }

@@ -7,15 +7,13 @@ public class Player2DCtrl : MonoBehaviour
     private MediaPlayerCtrl mediaPlayer;
     private string videoUrl = string.Empty;
 
-    void Start()
+    void Awake()
     {
 	    mediaPlayer = transform.GetComponent<MediaPlayerCtrl>();
-        videoUrl = NBAPlayerCtrl.instance.selectedCard.videoUrl;
     }
 
     /// <summary>
-    /// OnEnable runs before Start on first activation. mediaPlayer is still null then, so nothing
-    /// loads.
+    /// Loads the selected card's clip on every activation.
     /// </summary>
     private void OnEnable()
     {
@@ -25,6 +23,7 @@ public class Player2DCtrl : MonoBehaviour
         }
         if (null != mediaPlayer)
         {
+            videoUrl = NBAPlayerCtrl.instance.selectedCard.videoUrl;
             mediaPlayer.Load(videoUrl);
             mediaPlayer.OnEnd += VideoEnd;
         }
