@@ -17,11 +17,6 @@ public class PinDaoLieBiao : MonoBehaviour {
 	/// URL
 	/// </summary>
 	public string URLPath = "/app2/videoset/get-list";
-	/// <summary>
-	/// post params
-	/// </summary>
-	public string[] Parameters = new string[] { "token", "version", "platform", "channel_id", "page" };
-
 	private string[] _urls = new string[]{ };
 
 	public RawImage[] pinDaoImg;
@@ -31,9 +26,7 @@ public class PinDaoLieBiao : MonoBehaviour {
 	public int page = 1;
 	public string channel_id;
 	public bool isLoad;
-	public Vector3 star;
 
-	private float mJindu;
 	private string mContent;
 
 	public void postWeatherbyCityName()
@@ -46,10 +39,6 @@ public class PinDaoLieBiao : MonoBehaviour {
 		post.Add("page", page.ToString());
 		StartCoroutine (POST (HostName + URLPath, post));
 	}
-	public float getJindu()
-	{
-		return mJindu;
-	}
 	private IEnumerator POST(string url, Dictionary<string, string> post)
 	{
 		WWWForm form = new WWWForm();
@@ -60,8 +49,6 @@ public class PinDaoLieBiao : MonoBehaviour {
 		WWW www = new WWW(url, form);
 
 		yield return www;
-
-		mJindu = www.progress;
 
 		// On error the slots stay unchanged, and only mContent records the message.
 		if (www.error != null)
@@ -104,7 +91,7 @@ public class PinDaoLieBiao : MonoBehaviour {
 		string id = thisUI.GetComponent<JieMuJi>().id;
 		FanBtnPanDuan.xiangqing = true;
 		ObjectStateCtrl.Instance.ThirdPage = new VideoInfo(id);
-		star = transform.position;
+		Vector3 star = transform.position;
 		transform.position = new Vector3(10000, 10000, 0);
 		xiangqing.transform.position = star;
 		xiangqing.SetActive(true);

@@ -91,7 +91,6 @@ namespace UnityEngine
         public GameObject gameObject { get; internal set; }
         public Transform transform { get { return gameObject.transform; } }
         public T GetComponent<T>() where T : class { return gameObject.GetComponent<T>(); }
-        public T GetComponentInChildren<T>() where T : class { return gameObject.GetComponentInChildren<T>(); }
     }
 
     public class Behaviour : Component
@@ -147,7 +146,6 @@ namespace UnityEngine
             if (endOfFrame) return false;
             if (wait is WaitForSeconds) return Time.time >= resumeAt;
             if (wait is WWW www) return www.isDone;
-            if (wait is Coroutine co) return co.done;
             return UnityHost.frameCount > frame;
         }
     }
