@@ -63,6 +63,9 @@ public class BoFang : MonoBehaviour
 				tex3.text = null;
 				StartCoroutine (DownLoadAllImages (imgurl, img));
 				postWeatherbyCityName (thisUI);
+				// The restored detail panel reloads this slot's videoset.
+				ZuiXinNeiRong zuixin = shouyePan.GetComponent<ZuiXinNeiRong> ();
+				ObjectStateCtrl.Instance.ThirdPage = new VideoInfo (zuixin.biao [Array.IndexOf (zuixin.pinDao, thisUI)]);
 					}
 		}
 		/// <summary>

@@ -21,8 +21,13 @@ public class CatPlayerCtrl : MonoBehaviour {
 	void Update () 
 	{
 		timer = PlayerControl.instance.getSeekPosition ();
-		// Past the menu part, only the chosen section plays; any other position returns to the menu.
-		if (timer >= jumpNode [1] && (timer < jumpNode [section] || timer >= jumpNode [section + 1])) 
+		// A position in the menu part ends the chosen section. Past the menu part, only the chosen
+		// section plays; any other position returns to the menu.
+		if (timer < jumpNode [1])
+		{
+			section = 0;
+		}
+		else if (timer < jumpNode [section] || timer >= jumpNode [section + 1]) 
 		{
 			section = 0;
 			PlayerControl.instance.m_SeekTo(jumpNode[0]);

@@ -137,8 +137,8 @@ public class HuanCun : MonoBehaviour {
 		string getLocalCatch=Tools.CallStatic<string> ("getLocalCatch","调用Java！");
 		JsonData js = JsonMapper.ToObject (getLocalCatch);
 		Debug.Log("json111"+js.Count);
-		// Steps back only one page when pag is past the end of the list.
-		if(js.Count<(pag-1)*12)
+		// Steps back only one page when pag is past the end of the list or shows no entry.
+		if(pag>1 && js.Count<=(pag-1)*12)
 		{
 			pag--;
 		}
@@ -159,8 +159,12 @@ public class HuanCun : MonoBehaviour {
 				{
 					zheImg[i].SetActive(false);
 					tex[i].text=null;
+					title[i].text=null;
 					xiaZaiBtn[i].SetActive (false);
 					zanTingBtn[i].SetActive (false);
+					boFangBtn[i].SetActive (false);
+					// A cleared slot names no url, so progress messages leave it alone.
+					xiaZaiBtn[i].GetComponent<XiazaiUrl> ().url=null;
 					huanCunImg[i].GetComponent<RawImage>().texture=startTexture;
 				}
 			}
@@ -214,12 +218,14 @@ public class HuanCun : MonoBehaviour {
 				tex [i].text = "已下载：" + pecent + "%  " + speed+"k/s";
 				xiaZaiBtn[i].SetActive (false);
 				zanTingBtn[i].SetActive (true);
+				boFangBtn[i].SetActive (false);
 				break;
 			case "2":
 				zheImg[i].SetActive(true);
 				tex [i].text = "已下载：" + pecent + "%  " + speed+"k/s";
 				xiaZaiBtn[i].SetActive (true);
 				zanTingBtn[i].SetActive (false);
+				boFangBtn[i].SetActive (false);
 				break;
 			case "3":
 				tex [i].text = "下载完成";
@@ -234,6 +240,7 @@ public class HuanCun : MonoBehaviour {
 				tex [i].text = "已下载：" + pecent + "%";
 				xiaZaiBtn[i].SetActive (true);
 				zanTingBtn[i].SetActive (false);
+				boFangBtn[i].SetActive (false);
 				break;
 			}
 		}

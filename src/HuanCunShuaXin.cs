@@ -38,12 +38,13 @@ public class HuanCunShuaXin : MonoBehaviour {
 				for(int i=0;i<xiazaiBtn.Length;i++)
 				{
 						XiazaiUrl xzurl=xiazaiBtn[i].GetComponent<XiazaiUrl>();
+						// Only the slot that shows this url is changed.
 						if(xzurl.url==url1)
 						{
 								weizhi=i;
+								ShuaXin1 (weizhi,panduan,pecent,speed);
 						}
 				}
-		ShuaXin1 (weizhi,panduan,pecent,speed);
 
 	}													
 	/// <summary>

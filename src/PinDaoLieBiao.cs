@@ -61,10 +61,14 @@ public class PinDaoLieBiao : MonoBehaviour {
 			JsonData jd = JsonMapper.ToObject (www.text);
 
 			_urls =new string[jd.Count];
-			// Slots beyond the returned item count get their buttons disabled.
+			// Slots beyond the returned item count get their buttons disabled and their pictures cleared.
 			for(int i=0;i<pinDao.Length;i++)
 			{
 				pinDao[i].GetComponent<Button>().enabled = i < jd.Count;
+				if(i>=jd.Count)
+				{
+					pinDaoImg[i].texture=null;
+				}
 			}
 			for(int i=0;i<jd.Count;i++)
 			{

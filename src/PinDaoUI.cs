@@ -147,6 +147,7 @@ public class PinDaoUI : MonoBehaviour
         panall.channel_id = id;
         panall.page = 1;
         panall.pag.text = "第" + panall.page + "页";
+        ObjectStateCtrl.Instance.SecondPage = new VideoInfo(id, title);
         panall.postWeatherbyCityName();
     }
 }

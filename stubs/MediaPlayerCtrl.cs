@@ -73,7 +73,8 @@ public static class PlaceholderMedia
             string line;
             if (url.StartsWith("http://") || url.StartsWith("https://"))
             {
-                using HttpResponseMessage r = client.GetAsync(url, HttpCompletionOption.ResponseHeadersRead).Result;
+                // A synchronous send on the frame's thread, which waits for no pool thread.
+                using HttpResponseMessage r = client.Send(new HttpRequestMessage(HttpMethod.Get, url), HttpCompletionOption.ResponseHeadersRead);
                 if (!r.IsSuccessStatusCode) return null;
                 using StreamReader reader = new StreamReader(r.Content.ReadAsStream());
                 line = reader.ReadLine();

@@ -73,6 +73,9 @@ public class JobTests
         Assert.Equal("101", Get<JieMuJi>(List + "/Item0").id);
         Assert.True(Get<Button>(List + "/Item8").enabled);
         Assert.Equal("第1页", Text(List + "/Page"));
+        Click(List + "/Tag1");
+        Wait(1);
+        Assert.Null(Get<RawImage>(List + "/Item1").texture);
     }
 
     [Fact]
@@ -215,7 +218,9 @@ public class JobTests
         Wait(0.6f);
         Assert.True(Active(Home));
         Assert.False(Active(List));
-        Click(Home + "/PinDao1");
+        Click(Home + "/PinDao0");
+        Wait(1);
+        Click(List + "/Tag1");
         Wait(1);
         Click(List + "/Item0");
         Wait(1);
@@ -250,6 +255,16 @@ public class JobTests
         Assert.False(Active(Home));
         Assert.Equal(Vector3Zero, Go(Detail).transform.localPosition);
         Assert.Equal("海边漫步", Text(Detail + "/Title"));
+        Click(Detail + "/Back");
+        Wait(0.6f);
+        Click(List + "/Back");
+        Wait(1);
+        Click(Home + "/ZuiXin4");
+        Wait(1.5f);
+        Click(Detail + "/Play");
+        Click("PlayerUI/Back");
+        Wait(1.5f);
+        Assert.Equal(("星空露营", true), (Text(Detail + "/Title"), Get<Toggle>(Detail + "/HD").isOn));
     }
     static readonly Vector3 Vector3Zero = new Vector3(0, 0, 0);
 
@@ -398,6 +413,11 @@ public class JobTests
         Wait(0.5f);
         Assert.InRange(Player.GetSeekPosition(), 73000, 73600);
         Player.SeekTo(106990);
+        Wait(0.1f);
+        Assert.InRange(Player.GetSeekPosition(), 13000, 13100);
+        Click("Cat/Pen");
+        Click("PlayerUI/Seek", 0.2f);
+        Player.SeekTo(42990);
         Wait(0.1f);
         Assert.InRange(Player.GetSeekPosition(), 13000, 13100);
     }

@@ -91,14 +91,15 @@ public class RuleTests
     public void DownloadsPanelPagesAndStates()
     {
         Scene("Card");
-        Store(14, 1, 2, 3, 4, 0);
+        string[] urls = Store(14, 3, 1, 2, 4, 0);
         Click(Home + "/HuanCunBtn");
         Wait(0.5f);
-        string[] shown = Enumerable.Range(0, 5).Select(i => Text(Saved + "/Item" + i + "/State") + "|"
-            + string.Join(",", new[] { "Resume", "Pause", "Play", "Cover" }.Where(c => Active(Saved + "/Item" + i + "/" + c)))).ToArray();
-        Assert.Equal(new[] { "已下载：40%  8k/s|Pause,Cover", "已下载：40%  8k/s|Resume,Cover", "下载完成|Play", "已下载：40%|Resume,Cover", "|" }, shown);
+        string Shown(int i) { return Text(Saved + "/Item" + i + "/State") + "|" + string.Join(",", new[] { "Resume", "Pause", "Play", "Cover" }.Where(c => Active(Saved + "/Item" + i + "/" + c))); }
+        Assert.Equal(new[] { "下载完成|Play", "已下载：40%  8k/s|Pause,Cover", "已下载：40%  8k/s|Resume,Cover", "已下载：40%|Resume,Cover", "|" }, Enumerable.Range(0, 5).Select(Shown));
         Click(Saved + "/Next");
-        Assert.Equal(("第2页", "t13", null), (Text(Saved + "/Page"), Text(Saved + "/Item1/Title"), Text(Saved + "/Item2/State")));
+        Assert.Equal(("第2页", "t13", null), (Text(Saved + "/Page"), Text(Saved + "/Item1/Title"), Text(Saved + "/Item5/Title")));
+        Host.Command("send HuanCunYe ShuaXin " + urls[5] + "H_U_3D1H_U_3D29H_U_3D5");
+        Assert.Equal(new[] { "已下载：40%  8k/s|Resume,Cover", "|" }, new[] { 0, 5 }.Select(Shown));
         Assert.Equal("start", Get<RawImage>(Saved + "/Item2/Image").texture.name);
         Click(Saved + "/Next");
         Click(Saved + "/Next");
@@ -106,6 +107,14 @@ public class RuleTests
         Click(Saved + "/Previous");
         Click(Saved + "/Previous");
         Assert.Equal(("第1页", "t0"), (Text(Saved + "/Page"), Text(Saved + "/Item0/Title")));
+        UnityTools.cacheDir += "-12";
+        Store(12, 3);
+        Click(Saved + "/Next");
+        Assert.Equal(("第1页", "t11"), (Text(Saved + "/Page"), Text(Saved + "/Item11/Title")));
+        UnityTools.cacheDir += "-0";
+        Store(0);
+        Host.Command("send HuanCunYe HuanCunYe");
+        Assert.Equal("第1页", Text(Saved + "/Page"));
     }
 
     [Fact]
@@ -122,6 +131,9 @@ public class RuleTests
         Assert.True(Active(Saved + "/Item1/Play"));
         Host.Command("send HuanCunYe ShuaXin " + urls[2] + "H_U_3D2H_U_3D55H_U_3D0");
         Assert.True(Active(Saved + "/Item2/Resume"));
+        Assert.False(Active(Saved + "/Item2/Pause"));
+        Host.Command("send HuanCunYe ShuaXin " + Media("1131", "sd") + "H_U_3D1H_U_3D29H_U_3D5");
+        Assert.Equal("已下载：55%  0k/s", Text(Saved + "/Item2/State"));
         Assert.False(Active(Saved + "/Item2/Pause"));
     }
 
