@@ -91,6 +91,7 @@ public class BoFang : MonoBehaviour
 						yield return null;                                                          //等待下载完成
 				}
 				image.GetComponent<RawImage>().texture = www.texture;              //将下载的图片赋值给RawImage
+				www.Dispose();
 		}
 		//请求数据方法
 		public void postWeatherbyCityName (GameObject vidss)

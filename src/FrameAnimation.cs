@@ -20,7 +20,7 @@ public class FrameAnimation : MonoBehaviour {
 	}
 	void OnDisable ()
 	{
-		StopCoroutine (PlayAnimation ());
+		StopAllCoroutines ();
 	}
 	// Update is called once per frame
 	void Update () {

@@ -135,6 +135,7 @@ public class HuanCun : MonoBehaviour {
 	public void HuanCunYe(){
 		AndroidJavaClass Tools = new AndroidJavaClass ("com.galrinex.vr.tools.UnityTools");
 		string getLocalCatch=Tools.CallStatic<string> ("getLocalCatch","调用Java！");
+		Tools.Dispose ();
 		JsonData js = JsonMapper.ToObject (getLocalCatch);
 		Debug.Log("json111"+js.Count);
 		// Steps back only one page when pag is past the end of the list or shows no entry.
@@ -255,6 +256,7 @@ public class HuanCun : MonoBehaviour {
 		if (www.isDone) {
 			img.GetComponent<RawImage>().texture = www.texture;
 		}
+		www.Dispose();
 	}
 	/// <summary>
 	/// Resume and pause use the url that HuanCunYe put on the button's XiazaiUrl.
@@ -265,6 +267,7 @@ public class HuanCun : MonoBehaviour {
 		string url = xzUrl.url;
 		AndroidJavaClass Tools = new AndroidJavaClass ("com.galrinex.vr.tools.UnityTools");
 		Tools.CallStatic ("continueDownLoad", url);
+		Tools.Dispose ();
 
 	}
 
@@ -274,6 +277,7 @@ public class HuanCun : MonoBehaviour {
 		string url = xzUrl.url;
 		AndroidJavaClass Tools = new AndroidJavaClass ("com.galrinex.vr.tools.UnityTools");
 		Tools.CallStatic ("pauseDownLoad", url);
+		Tools.Dispose ();
 	}
 	/// <summary>
 	/// Plays the local file. The quality links are emptied and currentDefi is set to 0, so the

@@ -35,13 +35,12 @@ public class NormalModeUIManager : MonoBehaviour {
 	
 
 	void Update () {
-        // Only a single finger lifting toggles the bars. GetKey is true on every frame P is held,
-        // so holding P toggles the bars repeatedly.
+        // Only a single finger lifting toggles the bars, and so does each press of P.
         if ((Input.touchCount == 1) && (Input.GetTouch(0).phase == TouchPhase.Ended))
         {
             OnTouchScreen();
         }
-        if (Input.GetKey(KeyCode.P))
+        if (Input.GetKeyDown(KeyCode.P))
         {
             OnTouchScreen();
         }

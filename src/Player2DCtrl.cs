@@ -42,6 +42,7 @@ public class Player2DCtrl : MonoBehaviour
 
     private void OnDisable()
     {
+        mediaPlayer.OnEnd -= VideoEnd;
         mediaPlayer.UnLoad();
     }
 }

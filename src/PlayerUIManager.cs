@@ -63,6 +63,7 @@ public class PlayerUIManager : MonoBehaviour
         {
             PlayerControl.instance.setDuration(totalTime);
         }
+        otherClass.Dispose();
         text_totaltime.text = ConvertTimeInt2Str(totalTime);
         // Volume starts at 0.3 here but is not sent to the player until the first volume button
         // press.
@@ -94,9 +95,15 @@ public class PlayerUIManager : MonoBehaviour
             LoadingUIManager.Instance.Error();
         }
 
-        // Leaves the player when within 2 s of the end. This check runs every frame. With a
-        // duration of 0, any non-negative position meets it.
-        if (PlayerControl.instance.getSeekPosition() >= PlayerControl.instance.getDuration() - 2000)
+        // A duration still unknown at Start is read again once the player knows it.
+        if (0 == totalTime)
+        {
+            totalTime = PlayerControl.instance.getDurationBySelfMeidaPlayer();
+            text_totaltime.text = ConvertTimeInt2Str(totalTime);
+        }
+        // Leaves the player when within 2 s of the end. This check runs every frame, once the
+        // duration is known.
+        if (0 != totalTime && PlayerControl.instance.getSeekPosition() >= PlayerControl.instance.getDuration() - 2000)
         {
             OnBackClick();
         }

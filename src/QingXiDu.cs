@@ -32,6 +32,7 @@ public class QingXiDu : MonoBehaviour
 	   string result=string.Empty;
 	   AndroidJavaClass jc= new AndroidJavaClass("com.galrinex.vr.tools.UnityTools");		
        result =jc.CallStatic<string>("isLoading",url);
+	   jc.Dispose();
 	   if (result.Length > 0) 
 		{
 				weihuancun.SetActive (false);

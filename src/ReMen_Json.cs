@@ -85,7 +85,8 @@ public class ReMen_Json : MonoBehaviour {
 			JsonData jd = JsonMapper.ToObject (www.text);
 
 			JsonData data =jd ["data"];
-			for(int i=0;i<data.Count;i++)
+			// Items past the last slot are left out.
+			for(int i=0;i<data.Count&&i<pinDao.Length;i++)
 			{
 			 
 				JieMuJi pind= pinDao[i].GetComponent<JieMuJi>();
@@ -108,7 +109,7 @@ public class ReMen_Json : MonoBehaviour {
 				}
 
 			}
-			for(int i=0;i<data.Count;i++)
+			for(int i=0;i<data.Count&&i<pinDaoImg.Length;i++)
 			{
 				JsonData image =data [i]["image"];
 					_urls =new string[data.Count];
@@ -148,5 +149,6 @@ public class ReMen_Json : MonoBehaviour {
 		{
 			image.GetComponent<RawImage>().texture=www.texture;
 		}
+		www.Dispose();
 	}
 }

@@ -14,7 +14,9 @@ public class TitleContral : MonoBehaviour {
 		// After 3 seconds the text fades to black over 1 second. After 6 seconds the object hides.
 		if(timer>3f)
 		{
-			text.CrossFadeColor(Color.black,1f,true,true);
+			// The fade starts once, on the frame that passes 3 seconds.
+			if(timer-Time.deltaTime<=3f)
+				text.CrossFadeColor(Color.black,1f,true,true);
 			if(timer>6f)
 			{
 

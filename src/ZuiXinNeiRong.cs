@@ -137,9 +137,11 @@ public class ZuiXinNeiRong : MonoBehaviour {
 		{
 			yield return null;
 		}
-		if( www.isDone)
+		// A failed download leaves the slot's picture as it was.
+		if( www.isDone && www.error == null)
 		{
 			image.GetComponent<RawImage>().texture=www.texture;
 		}
+		www.Dispose();
 	}
 }

@@ -55,6 +55,12 @@ public class JobTests
         Assert.Equal(new[] { "101", "112", "111" }, Enumerable.Range(0, 3).Select(i => Get<JieMuJi>(Home + "/ReMen" + i).id));
         Assert.Equal(Api + "img/roll-2.png", Get<RawImage>(Home + "/ReMen1").texture.name);
         Assert.Equal(new[] { true, true, true, false, false }, Enumerable.Range(0, 5).Select(i => Get<Button>(Home + "/ReMen" + i).enabled));
+        ReMen_Json reMen = Get<ReMen_Json>(Home);
+        (reMen.pinDao, reMen.pinDaoImg) = (reMen.pinDao.Take(2).ToArray(), reMen.pinDaoImg.Take(2).ToArray());
+        Get<RawImage>(Home + "/ReMen1").texture = null;
+        reMen.postWeatherbyCityName();
+        Wait(1);
+        Assert.Equal(Api + "img/roll-2.png", Get<RawImage>(Home + "/ReMen1").texture.name);
     }
 
     [Fact]

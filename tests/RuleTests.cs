@@ -190,9 +190,10 @@ public class RuleTests
         Click("PlayerUI/Seek", 0.9f);
         Assert.True(UnityHost.quit);
         Assert.Equal("02-player", Application.loadedLevelName);
-        Content.currentURL = Api + "media/0_sd.mp4";
+        (Content.currentURL, Content.targetSceneID) = (Api + "media/0_sd.mp4", 0);
         Scene("02-player");
         Wait(0.1f);
+        Assert.Equal("02-player", Application.loadedLevelName);
         Assert.Equal((true, false), (Active("Loading/Error"), Active("Loading/Ready")));
     }
 

@@ -118,6 +118,11 @@ namespace UnityEngine
         {
             foreach (Coroutine co in UnityHost.coroutines.Where(c => c.routine == routine)) co.done = true;
         }
+
+        public void StopAllCoroutines()
+        {
+            foreach (Coroutine co in UnityHost.coroutines.Where(c => c.owner == this)) co.done = true;
+        }
     }
 
     public sealed class Coroutine

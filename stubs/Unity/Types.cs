@@ -177,7 +177,7 @@ namespace UnityEngine
     }
 
     /// <summary>A GET, a POST of a form, or a file:// read, run in the background.</summary>
-    public class WWW
+    public class WWW : IDisposable
     {
         static readonly HttpClient client = new HttpClient();
         readonly Task task;
@@ -208,5 +208,6 @@ namespace UnityEngine
         public float progress { get { return isDone ? 1 : 0; } }
         public string text { get { return isDone && bytes != null ? System.Text.Encoding.UTF8.GetString(bytes) : ""; } }
         public Texture2D texture { get { return isDone && error == null && bytes != null ? new Texture2D { name = url } : null; } }
+        public void Dispose() { bytes = null; }
     }
 }
