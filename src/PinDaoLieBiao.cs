@@ -119,5 +119,6 @@ public class PinDaoLieBiao : MonoBehaviour {
 			yield return null;
 		}
 		image.texture=www.texture;
+		www.Dispose();
 	}
 }
