@@ -62,7 +62,7 @@ public class BoFang : MonoBehaviour
 				tex2.text = null;
 				tex3.text = null;
 				StartCoroutine (DownLoadAllImages (imgurl, img));
-				postWeatherbyCityName (thisUI);
+				QingQiuShuJu (thisUI);
 				// The restored detail panel reloads this slot's videoset.
 				ZuiXinNeiRong zuixin = shouyePan.GetComponent<ZuiXinNeiRong> ();
 				ObjectStateCtrl.Instance.ThirdPage = new VideoInfo (zuixin.biao [Array.IndexOf (zuixin.pinDao, thisUI)]);
@@ -94,7 +94,7 @@ public class BoFang : MonoBehaviour
 				www.Dispose();
 		}
 		//请求数据方法
-		public void postWeatherbyCityName (GameObject vidss)
+		public void QingQiuShuJu (GameObject vidss)
 		{ 
 				XiangQing_Id xq = vidss.GetComponent<XiangQing_Id> ();
 				vid=xq.vid;

@@ -113,13 +113,13 @@ public class ObjectStateCtrl
 				   // ThirdPage.
 				   PinDaoLieBiao p= parentTransform.GetComponent<PinDaoLieBiao>();
 				   p.channel_id= SecondPage.id;
-				   p.postWeatherbyCityName();
+				   p.QingQiuShuJu();
 				}
 				if(str.Equals("Panel (2)") && ThirdPage !=null)
 				{
 				   XiangQing_Json xj= parentTransform.GetComponent<XiangQing_Json>();
 				   xj.videoset_id=ThirdPage.id;
-				   xj.postWeatherbyCityName();
+				   xj.QingQiuShuJu();
 				}
 				if(str.Equals("HuanCunYe"))
 				{

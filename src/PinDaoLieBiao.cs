@@ -29,7 +29,7 @@ public class PinDaoLieBiao : MonoBehaviour {
 
 	private string mContent;
 
-	public void postWeatherbyCityName()
+	public void QingQiuShuJu()
 	{
 		Dictionary<string, string> post = new Dictionary<string, string>();
 		post.Add("token", "galrinex");
@@ -102,7 +102,7 @@ public class PinDaoLieBiao : MonoBehaviour {
 		StartCoroutine(PinDaoXiao(gameObject));
 		XiangQing_Json xj = xiangqing.GetComponent<XiangQing_Json>();
 		xj.videoset_id = id;
-		xj.postWeatherbyCityName();
+		xj.QingQiuShuJu();
 	}
 
 	IEnumerator PinDaoXiao(GameObject pan)

@@ -57,7 +57,7 @@ public class PinDaoUI : MonoBehaviour
             ObjectStateCtrl.Instance.SecondPage = new VideoInfo(id, title);
 
             // Called only after channel_id and isLoad have been assigned above.
-            panall.postWeatherbyCityName();          
+            panall.QingQiuShuJu();          
 
             // Turns on the tag toggle that matches the title and turns all the others off. A title
             // not listed here leaves the toggles unchanged. These titles need biaoqianBtn to hold
@@ -148,6 +148,6 @@ public class PinDaoUI : MonoBehaviour
         panall.page = 1;
         panall.pag.text = "第" + panall.page + "页";
         ObjectStateCtrl.Instance.SecondPage = new VideoInfo(id, title);
-        panall.postWeatherbyCityName();
+        panall.QingQiuShuJu();
     }
 }

@@ -36,9 +36,9 @@ public class ReMen_Json : MonoBehaviour {
 
 	void Start()
 	{
-		postWeatherbyCityName();
+		QingQiuShuJu();
 	}
-	public void postWeatherbyCityName()
+	public void QingQiuShuJu()
 	{
 		Dictionary<string, string> post = new Dictionary<string, string>();
 		post.Add("token", "galrinex");

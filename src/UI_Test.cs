@@ -68,7 +68,7 @@ public class UI_Test : MonoBehaviour
 				// ObjectStateCtrl.Instance.SecondPage must be set before this branch runs, because
 				// its id picks the channel to reload.
 				p.channel_id= ObjectStateCtrl.Instance.SecondPage.id;
-				p.postWeatherbyCityName();
+				p.QingQiuShuJu();
 			}
 
 

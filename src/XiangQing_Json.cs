@@ -48,7 +48,7 @@ public class XiangQing_Json : MonoBehaviour
     /// <summary>
     /// videoset_id must be set before calling. ObjectStateCtrl sets it when restoring this panel.
     /// </summary>
-    public void postWeatherbyCityName()
+    public void QingQiuShuJu()
     {
         Dictionary<string, string> post = new Dictionary<string, string>();
         post.Add("token", "galrinex");
@@ -136,7 +136,7 @@ public class XiangQing_Json : MonoBehaviour
 			ShiPinURL.vid = videos[0]["vid"].ToString(); //播放视频
 			
 			// Called after vid.vid is set, so slot 0 already carries the video id.
-			bof.postWeatherbyCityName(pinDao[0]);
+			bof.QingQiuShuJu(pinDao[0]);
 
         }
     }

@@ -43,9 +43,9 @@ public class ZuiXinNeiRong : MonoBehaviour {
 
 	void Start()
 	{
-		postWeatherbyCityName();
+		QingQiuShuJu();
 	}
-	public void postWeatherbyCityName()
+	public void QingQiuShuJu()
 	{
 		Dictionary<string, string> post = new Dictionary<string, string>();
 		post.Add("token", "galrinex");

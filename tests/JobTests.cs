@@ -58,7 +58,7 @@ public class JobTests
         ReMen_Json reMen = Get<ReMen_Json>(Home);
         (reMen.pinDao, reMen.pinDaoImg) = (reMen.pinDao.Take(2).ToArray(), reMen.pinDaoImg.Take(2).ToArray());
         Get<RawImage>(Home + "/ReMen1").texture = null;
-        reMen.postWeatherbyCityName();
+        reMen.QingQiuShuJu();
         Wait(1);
         Assert.Equal(Api + "img/roll-2.png", Get<RawImage>(Home + "/ReMen1").texture.name);
     }

@@ -68,9 +68,9 @@ public class RuleTests
         Wait(1.5f);
         XiangQing_Json detail = Get<XiangQing_Json>(Detail);
         detail.videoset_id = "999";
-        detail.postWeatherbyCityName();
+        detail.QingQiuShuJu();
         Get<XiangQing_Id>(Detail + "/Item0").vid = "0";
-        Get<BoFang>(Detail + "/Item0").postWeatherbyCityName(Go(Detail + "/Item0"));
+        Get<BoFang>(Detail + "/Item0").QingQiuShuJu(Go(Detail + "/Item0"));
         Wait(1);
         Assert.Equal(("晨光瑜伽", "导演：导演1"), (Text(Detail + "/Title"), Text(Detail + "/Director")));
         Assert.Equal(Media("1011", "hd"), ShiPinURL.hd_url);
