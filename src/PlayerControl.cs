@@ -66,7 +66,7 @@ public class PlayerControl : MonoBehaviour
     /// </summary>
     public int getDuration()
     {
-        // Returns the cached value. It is 0 until setDuration or getDurationBySelfMeidaPlayer has
+        // Returns the cached value. It is 0 until setDuration or getDurationBySelfMediaPlayer has
         // run.
         return videoDuration;
     }
@@ -79,7 +79,7 @@ public class PlayerControl : MonoBehaviour
     /// <summary>
     /// 获得视频总长度
     /// </summary>
-    public int getDurationBySelfMeidaPlayer()
+    public int getDurationBySelfMediaPlayer()
     {
         videoDuration = mediaplayer.GetDuration();
         return videoDuration;
@@ -169,7 +169,7 @@ public class PlayerControl : MonoBehaviour
         return (float)mediaplayer.GetCurrentSeekPercent() * 0.01f;
     }
 
-    public void setVlume(float vol)
+    public void setVolume(float vol)
     {
         mediaplayer.SetVolume(vol);
     }

@@ -128,7 +128,7 @@ public class PlayerCtrl : MonoBehaviour
         return mediaplayer.GetCurrentSeekPercent();
 	}
 
-    public void setVlume(float vol)
+    public void setVolume(float vol)
     {
         mediaplayer.SetVolume(vol);
     }

@@ -57,7 +57,7 @@ public class PlayerUIManager : MonoBehaviour
         totalTime = otherClass.CallStatic<int>("getPlayTime", currentURL);
         if (0 == totalTime)
         {
-            totalTime = PlayerControl.instance.getDurationBySelfMeidaPlayer();
+            totalTime = PlayerControl.instance.getDurationBySelfMediaPlayer();
         }
         else
         {
@@ -98,7 +98,7 @@ public class PlayerUIManager : MonoBehaviour
         // A duration still unknown at Start is read again once the player knows it.
         if (0 == totalTime)
         {
-            totalTime = PlayerControl.instance.getDurationBySelfMeidaPlayer();
+            totalTime = PlayerControl.instance.getDurationBySelfMediaPlayer();
             text_totaltime.text = ConvertTimeInt2Str(totalTime);
         }
         // Leaves the player when within 2 s of the end. This check runs every frame, once the
@@ -125,13 +125,13 @@ public class PlayerUIManager : MonoBehaviour
     {
         // Volume is not clamped; each press moves it by 0.1.
         vol += 0.1f;
-        PlayerControl.instance.setVlume(vol);
+        PlayerControl.instance.setVolume(vol);
     }
 
     public void UIVolDown()
     {
         vol -= 0.1f;
-        PlayerControl.instance.setVlume(vol);
+        PlayerControl.instance.setVolume(vol);
     }
 
     public void OpenCtrlPanel()
