@@ -165,7 +165,7 @@ public class BoFang : MonoBehaviour
 				// isLoading gives back a string for each quality URL. A non-empty result marks
 				// that quality as saved and becomes the URL used for playback.
 				AndroidJavaClass jc = new AndroidJavaClass ("com.galrinex.vr.tools.UnityTools");
-				bool ajs = jc.CallStatic<bool> ("TestPhone");
+				bool testPhone = jc.CallStatic<bool> ("TestPhone");
 				string js=jc.CallStatic<string>("isLoading",ShiPinURL.hd_url);
 				string sjs=jc.CallStatic<string>("isLoading",ShiPinURL.sd_url);
 				string ujs=jc.CallStatic<string>("isLoading",ShiPinURL.uhd_url);
@@ -174,7 +174,7 @@ public class BoFang : MonoBehaviour
 					// UHD, then HD whatever TestPhone says. qingxidu and xuanzeBtn both use 0 =
 					// SD, 1 = HD, 2 = UHD. Example: hd empty, sd and uhd set, so SD is picked,
 					// qingxidu is 0, and the UHD toggle is shown but off.
-					if(ShiPinURL.hd_url.Length>0&&ajs==false)
+					if(ShiPinURL.hd_url.Length>0&&testPhone==false)
 							{
 									
 									// Saved copy found: show the saved marker, turn off the

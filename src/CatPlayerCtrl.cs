@@ -8,7 +8,7 @@ using UnityEngine.UI;
 /// </summary>
 public class CatPlayerCtrl : MonoBehaviour {
 	public int[] jumpNode;
-	int timer;
+	int position;
 	int section;//所选段落，0为菜单
 	// Use this for initialization
 	void Start () 
@@ -20,14 +20,14 @@ public class CatPlayerCtrl : MonoBehaviour {
 	// Update is called once per frame
 	void Update () 
 	{
-		timer = PlayerControl.instance.getSeekPosition ();
+		position = PlayerControl.instance.getSeekPosition ();
 		// A position in the menu part ends the chosen section. Past the menu part, only the chosen
 		// section plays; any other position returns to the menu.
-		if (timer < jumpNode [1])
+		if (position < jumpNode [1])
 		{
 			section = 0;
 		}
-		else if (timer < jumpNode [section] || timer >= jumpNode [section + 1]) 
+		else if (position < jumpNode [section] || position >= jumpNode [section + 1]) 
 		{
 			section = 0;
 			PlayerControl.instance.m_SeekTo(jumpNode[0]);

@@ -182,12 +182,12 @@ public class HuanCun : MonoBehaviour {
 			StartCoroutine (Img (huanCunImg [i], path));
 			string status = js[i + (pag-1) * 12]["curState"].ToString();
 			Debug.Log ("curState1:" + status);
-			int statista =int.Parse( status);
+			int state =int.Parse( status);
 			title[i].text = js[i + (pag-1) * 12]["title"].ToString ();
 			string speed = "0";
 			string pecent = "0";
 			// speed and pecent are read only when the state is not 3. For state 3 they stay "0".
-			if (statista != 3) {
+			if (state != 3) {
 				speed = js[i + (pag-1) * 12]["speed"].ToString ();
 				pecent = js[i + (pag-1) * 12]["pecent"].ToString ();
 			}
@@ -197,7 +197,7 @@ public class HuanCun : MonoBehaviour {
 			Debug.Log ("current:" + current);
 			string total = js[i + (pag-1) * 12]["total"].ToString ();
 			Debug.Log ("total:" + total);
-			XiazaiUrl xizaiUrl = xiaZaiBtn[i].GetComponent<XiazaiUrl> ();
+			XiazaiUrl xiazaiUrl = xiaZaiBtn[i].GetComponent<XiazaiUrl> ();
 			XiazaiUrl zantingUrl = zanTingBtn[i].GetComponent<XiazaiUrl> ();
 			HuanCunUrl huanCunUrl = boFangBtn[i].GetComponent<HuanCunUrl>();
 			huanCunUrl.url = js[i + (pag-1) * 12]["localurl"].ToString ();
@@ -207,7 +207,7 @@ public class HuanCun : MonoBehaviour {
 			// Every listed url is added to HuanCunShuaXin.url. Nothing here clears that list, so
 			// it grows with each page load.
 			shuaxinju.url.Add (url);
-			xizaiUrl.url = url;
+			xiazaiUrl.url = url;
 			zantingUrl.url = url;
 			// States: 1 shows the pause button, 2 and 4 the resume button, and 3 the play button.
 			// 0 or any other value leaves the slot as it is.

@@ -27,10 +27,10 @@ public class HuanCunShuaXin : MonoBehaviour {
 	/// <summary>
 	/// 刷新
 	/// </summary>
-	/// <param name="SS">S.</param>
-	public void ShuaXin(string SS)
+	/// <param name="message">url, state, percent and speed, joined by H_U_3D.</param>
+	public void ShuaXin(string message)
 	{
-		string[] items = Regex.Split(SS, "H_U_3D", RegexOptions.IgnoreCase);
+		string[] items = Regex.Split(message, "H_U_3D", RegexOptions.IgnoreCase);
 		url1 = items[0];
 		panduan = items[1];
 		pecent = items[2];

@@ -14,8 +14,8 @@ public class JieKo : MonoBehaviour {
 	public static string HostName="https://api2.galrinex.example/index.php?r=";//API地址
 	// Use this for initialization
 	void Start () {
-		AndroidJavaClass cls_UnityPlayer = new AndroidJavaClass("com.galrinex.vr.tools.UnityTools");
-		string mac=cls_UnityPlayer.CallStatic<string>("getPlatform");
-		qudaohao=mac;
+		AndroidJavaClass Tools = new AndroidJavaClass("com.galrinex.vr.tools.UnityTools");
+		string platform=Tools.CallStatic<string>("getPlatform");
+		qudaohao=platform;
 	}
 }

@@ -41,9 +41,9 @@ public class PinDaoUI : MonoBehaviour
             title = pindao.title;
 
             //将该id值赋值给PinDaoLieBiao脚本，加载资源
-            PinDaoLieBiao panall = panal.GetComponent<PinDaoLieBiao>();
-            panall.channel_id = id;
-            panall.isLoad = true;
+            PinDaoLieBiao lieBiao = panal.GetComponent<PinDaoLieBiao>();
+            lieBiao.channel_id = id;
+            lieBiao.isLoad = true;
 
             //将首页界面移过其他界面
             Vector3 newposition_C_panel = new Vector3(10000, 10000, 0);
@@ -57,7 +57,7 @@ public class PinDaoUI : MonoBehaviour
             ObjectStateCtrl.Instance.SecondPage = new VideoInfo(id, title);
 
             // Called only after channel_id and isLoad have been assigned above.
-            panall.QingQiuShuJu();          
+            lieBiao.QingQiuShuJu();          
 
             // Turns on the tag toggle that matches the title and turns all the others off. A title
             // not listed here leaves the toggles unchanged. These titles need biaoqianBtn to hold
@@ -143,11 +143,11 @@ public class PinDaoUI : MonoBehaviour
         id = pindao.id;
         title = pindao.title;
 
-        PinDaoLieBiao panall = panal.GetComponent<PinDaoLieBiao>();
-        panall.channel_id = id;
-        panall.page = 1;
-        panall.pag.text = "第" + panall.page + "页";
+        PinDaoLieBiao lieBiao = panal.GetComponent<PinDaoLieBiao>();
+        lieBiao.channel_id = id;
+        lieBiao.page = 1;
+        lieBiao.pag.text = "第" + lieBiao.page + "页";
         ObjectStateCtrl.Instance.SecondPage = new VideoInfo(id, title);
-        panall.QingQiuShuJu();
+        lieBiao.QingQiuShuJu();
     }
 }

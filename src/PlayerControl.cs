@@ -71,9 +71,9 @@ public class PlayerControl : MonoBehaviour
         return videoDuration;
     }
 
-    public void setDuration(int lang)
+    public void setDuration(int duration)
     {
-        videoDuration = lang;
+        videoDuration = duration;
     }
 
     /// <summary>
@@ -117,7 +117,7 @@ public class PlayerControl : MonoBehaviour
     public string getSeekPositionString()
     {
         int hour = 0;
-        int minite = 0;
+        int minute = 0;
         int second = 0;
 
         // Same mm:ss format, built from the live position. Minutes past 60 fold into an hour count
@@ -125,16 +125,16 @@ public class PlayerControl : MonoBehaviour
         second = (int)((float)mediaplayer.GetSeekPosition() * 0.001f);
         if (second >= 60)
         {
-            minite = second / 60;
+            minute = second / 60;
             second = second % 60;
         }
-        if (minite >= 60)
+        if (minute >= 60)
         {
-            hour = minite / 60;
-            minite = minite % 60;
+            hour = minute / 60;
+            minute = minute % 60;
         }
 
-        string str = minite > 9 ? minite.ToString() : "0" + minite.ToString();
+        string str = minute > 9 ? minute.ToString() : "0" + minute.ToString();
         str += ":";
         str += second > 9 ? second.ToString() : "0" + second.ToString();
 

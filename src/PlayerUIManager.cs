@@ -48,13 +48,13 @@ public class PlayerUIManager : MonoBehaviour
         int openangle = 60;
         // The field of view and the duration come from Android code, so this runs only on an
         // Android device.
-        AndroidJavaClass otherClass = new AndroidJavaClass("com.galrinex.vr.tools.UnityTools");
-        openangle = otherClass.CallStatic<int>("getOpenangle");
+        AndroidJavaClass Tools = new AndroidJavaClass("com.galrinex.vr.tools.UnityTools");
+        openangle = Tools.CallStatic<int>("getOpenangle");
         camera.GetComponent<Camera>().fieldOfView = openangle;
 
         // A zero from Android falls back to the player's own duration. A non-zero value is pushed
         // into PlayerControl so progress and seeking use it.
-        totalTime = otherClass.CallStatic<int>("getPlayTime", currentURL);
+        totalTime = Tools.CallStatic<int>("getPlayTime", currentURL);
         if (0 == totalTime)
         {
             totalTime = PlayerControl.instance.getDurationBySelfMediaPlayer();
@@ -63,7 +63,7 @@ public class PlayerUIManager : MonoBehaviour
         {
             PlayerControl.instance.setDuration(totalTime);
         }
-        otherClass.Dispose();
+        Tools.Dispose();
         text_totaltime.text = ConvertTimeInt2Str(totalTime);
         // Volume starts at 0.3 here but is not sent to the player until the first volume button
         // press.
@@ -214,23 +214,23 @@ public class PlayerUIManager : MonoBehaviour
     private string ConvertTimeInt2Str(int time)
     {
         int hour = 0;
-        int minite = 0;
+        int minute = 0;
         int second = 0;
 
         // Uses the same mm:ss format as PlayerControl, with the hours left out.
         second = (int)((float)time * 0.001f);
         if (second >= 60)
         {
-            minite = second / 60;
+            minute = second / 60;
             second = second % 60;
         }
-        if (minite >= 60)
+        if (minute >= 60)
         {
-            hour = minite / 60;
-            minite = minite % 60;
+            hour = minute / 60;
+            minute = minute % 60;
         }
 
-        string str = minite > 9 ? minite.ToString() : "0" + minite.ToString();
+        string str = minute > 9 ? minute.ToString() : "0" + minute.ToString();
         str += ":";
         str += second > 9 ? second.ToString() : "0" + second.ToString();
 

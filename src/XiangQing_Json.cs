@@ -92,7 +92,7 @@ public class XiangQing_Json : MonoBehaviour
             // Sized by the number of keys in the root object, not by the image count.
             biao = new string[jd.Count];
 
-            XiangQing_Id vid = pinDao[0].GetComponent<XiangQing_Id>();
+            XiangQing_Id xqid = pinDao[0].GetComponent<XiangQing_Id>();
             BoFang bof = pinDao[0].GetComponent<BoFang>();
             // The text fields are rewritten with the same values on every pass.
             for (int i = 0; i < image.Count; i++)
@@ -122,7 +122,7 @@ public class XiangQing_Json : MonoBehaviour
                 {
                     _urls[i] = image[0].ToString();
                 }
-                vid.imgurl = _urls[i];
+                xqid.imgurl = _urls[i];
                 // Every download writes to pinDaoImg[0], so the last to finish is shown.
                 StartCoroutine(DownLoadAllImages(_urls[i]));
 
@@ -132,10 +132,10 @@ public class XiangQing_Json : MonoBehaviour
 			JsonData videos = jd["videos"];
 			// Only the first entry of videos is used, and its vid is also stored in the static
 			// ShiPinURL.vid.
-			vid.vid = videos[0]["vid"].ToString();
+			xqid.vid = videos[0]["vid"].ToString();
 			ShiPinURL.vid = videos[0]["vid"].ToString(); //播放视频
 			
-			// Called after vid.vid is set, so slot 0 already carries the video id.
+			// Called after xqid.vid is set, so slot 0 already carries the video id.
 			bof.QingQiuShuJu(pinDao[0]);
 
         }

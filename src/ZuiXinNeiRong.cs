@@ -104,11 +104,11 @@ public class ZuiXinNeiRong : MonoBehaviour {
 				// Each thumbnail loads into its matching slot in its own coroutine.
 				StartCoroutine(DownLoadAllImages(_urls[i],pinDaoImg[i]));
 				JsonData videos =jd [i]["videos"];
-				XiangQing_Id vid =pinDao[i].GetComponent<XiangQing_Id>();
+				XiangQing_Id xqid =pinDao[i].GetComponent<XiangQing_Id>();
 				// Only the first video's vid and vname are stored for each slot.
-				vid.vid=videos[0]["vid"].ToString();
-				vid.title=videos[0]["vname"].ToString();
-				vid.imgurl=_urls[i];
+				xqid.vid=videos[0]["vid"].ToString();
+				xqid.title=videos[0]["vname"].ToString();
+				xqid.imgurl=_urls[i];
 
 				
 
