@@ -90,7 +90,7 @@ public class BoFang : MonoBehaviour
 				{
 						yield return null;                                                          //等待下载完成
 				}
-				image.GetComponent<RawImage>().texture = www.texture;              //将下载的图片赋值给RawImage
+				image.texture = www.texture;              //将下载的图片赋值给RawImage
 				www.Dispose();
 		}
 		//请求数据方法
@@ -108,8 +108,7 @@ public class BoFang : MonoBehaviour
 				post_arg.Add ("token", getToken);
 
 				Debug.Log(post_arg.Count);
-		// This version string is written here as a literal. It is not read from JieKo.version.
-		post_arg.Add ("version", "v1.0.5");
+		post_arg.Add ("version", JieKo.version);
 		post_arg.Add ("platform", "android");
 		post_arg.Add ("vid", vid);
 		post_arg.Add ("package", package);

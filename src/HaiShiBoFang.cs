@@ -14,8 +14,6 @@ public class HaiShiBoFang : MonoBehaviour {
 	/// </summary>
 	public void BoFang()
 	{
-		string url = ShiPinURL.xuanzhong_url;
-		string title = ShiPinURL.title;
 				if(ShiPinURL.type=="3d")
 				{
 						videoType=VideoType.Panorama_3D_Interaction;

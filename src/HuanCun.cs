@@ -166,7 +166,7 @@ public class HuanCun : MonoBehaviour {
 					boFangBtn[i].SetActive (false);
 					// A cleared slot names no url, so progress messages leave it alone.
 					xiaZaiBtn[i].GetComponent<XiazaiUrl> ().url=null;
-					huanCunImg[i].GetComponent<RawImage>().texture=startTexture;
+					huanCunImg[i].texture=startTexture;
 				}
 			}
 		}
@@ -254,7 +254,7 @@ public class HuanCun : MonoBehaviour {
 			yield return null;
 		}
 		if (www.isDone) {
-			img.GetComponent<RawImage>().texture = www.texture;
+			img.texture = www.texture;
 		}
 		www.Dispose();
 	}

@@ -92,7 +92,7 @@ public class PlayerControl : MonoBehaviour
     {
         // Converts milliseconds to mm:ss, and the hours are left out of the text. For example,
         // 3,725,000 ms gives hour 1, minute 2, sec 5 and shows "02:05".
-        int second = (int)((float)videoDuration * 0.001f);
+        int second = (int)(videoDuration * 0.001f);
         int hour = second / 3600;
         int minute = (second - hour * 3600) / 60;
         int sec = second - hour * 3600 - minute * 60;
@@ -122,7 +122,7 @@ public class PlayerControl : MonoBehaviour
 
         // Same mm:ss format, built from the live position. Minutes past 60 fold into an hour count
         // that is not shown, so 61:30 shows "01:30".
-        second = (int)((float)mediaplayer.GetSeekPosition() * 0.001f);
+        second = (int)(mediaplayer.GetSeekPosition() * 0.001f);
         if (second >= 60)
         {
             minute = second / 60;
@@ -147,7 +147,7 @@ public class PlayerControl : MonoBehaviour
         if (0 == videoDuration)
             return 0;
         else
-            return (float)getSeekPosition() / (float)videoDuration;
+            return (float)getSeekPosition() / videoDuration;
     }
 
     public void setSeekProgress(float iseek)
@@ -166,7 +166,7 @@ public class PlayerControl : MonoBehaviour
     public float getCurrentSeekPercent()
     {
         // The player reports 0–100; this returns 0–1.
-        return (float)mediaplayer.GetCurrentSeekPercent() * 0.01f;
+        return mediaplayer.GetCurrentSeekPercent() * 0.01f;
     }
 
     public void setVolume(float vol)

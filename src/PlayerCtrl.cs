@@ -81,7 +81,7 @@ public class PlayerCtrl : MonoBehaviour
 	{
         // For example, 3,725,000 ms gives "01:02:05". A video of 100 hours or more prints three
         // hour digits.
-        int second = (int)((float)mediaplayer.GetDuration() * 0.001f);
+        int second = (int)(mediaplayer.GetDuration() * 0.001f);
 		int hour=second /3600;
 		int minute= ( second - hour*3600 ) / 60 ;
 		int sec=second - hour*3600 - minute*60;
@@ -102,7 +102,7 @@ public class PlayerCtrl : MonoBehaviour
 	
 	public string getSeekPositionString()
 	{
-        int second = (int)((float)mediaplayer.GetSeekPosition() * 0.001f);
+        int second = (int)(mediaplayer.GetSeekPosition() * 0.001f);
 		int hour=second /3600;
 		int minute= ( second - hour*3600 ) / 60 ;
 		int sec=second - hour*3600 - minute*60;
@@ -119,7 +119,7 @@ public class PlayerCtrl : MonoBehaviour
     public float getSeekProgress()
     {
         // Float division, so a zero duration yields NaN or infinity rather than throwing.
-        return (float)getSeekPosition() / (float)getDuration();
+        return (float)getSeekPosition() / getDuration();
     }
 
 	public int getCurrentSeekPercent()

@@ -218,7 +218,7 @@ public class PlayerUIManager : MonoBehaviour
         int second = 0;
 
         // Uses the same mm:ss format as PlayerControl, with the hours left out.
-        second = (int)((float)time * 0.001f);
+        second = (int)(time * 0.001f);
         if (second >= 60)
         {
             minute = second / 60;

@@ -147,7 +147,7 @@ public class ReMen_Json : MonoBehaviour {
 		}
 		if( www.isDone)
 		{
-			image.GetComponent<RawImage>().texture=www.texture;
+			image.texture=www.texture;
 		}
 		www.Dispose();
 	}

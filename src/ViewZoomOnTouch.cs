@@ -27,8 +27,8 @@ public class ViewZoomOnTouch: MonoBehaviour
     {
         // Scales drag to a 1280x720 reference. For example, on a 1920-wide screen xSpeed is 0.667,
         // so a 300 px drag turns 60 degrees.
-        xSpeed = ((float)(1280) / (float)Screen.width) * 1.0f;
-        ySpeed = ((float)(720) / (float)Screen.height) * 1.0f;
+        xSpeed = 1280f / Screen.width;
+        ySpeed = 720f / Screen.height;
 
     }
 

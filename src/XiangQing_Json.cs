@@ -159,7 +159,7 @@ public class XiangQing_Json : MonoBehaviour
         if (www.isDone)
         {
             // Writes to slot 0 whichever URL completes.
-            pinDaoImg[0].GetComponent<RawImage>().texture = www.texture;
+            pinDaoImg[0].texture = www.texture;
         }
     }
 }

@@ -140,7 +140,7 @@ public class ZuiXinNeiRong : MonoBehaviour {
 		// A failed download leaves the slot's picture as it was.
 		if( www.isDone && www.error == null)
 		{
-			image.GetComponent<RawImage>().texture=www.texture;
+			image.texture=www.texture;
 		}
 		www.Dispose();
 	}
