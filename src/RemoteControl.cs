@@ -46,12 +46,12 @@ public class RemoteControl : MonoBehaviour {
         }
         if (Input.GetKey(KeyCode.DownArrow))
         {
-            mouseY -= -0.72f;
+            mouseY += 0.72f;
             mouseY = Mathf.Clamp(mouseY, -85, 85);
         }
         if (Input.GetKey(KeyCode.LeftArrow))
         {
-            mouseX += -1.5f;
+            mouseX -= 1.5f;
 
             // Keeps yaw in (-180, 180]. At 1.5° per frame a single wrap step is enough.
             if (mouseX <= -180)
